@@ -1,0 +1,157 @@
+using System;
+using System.Runtime.InteropServices;
+using System.Collections;
+using System.Threading;
+using ComTypes = System.Runtime.InteropServices.ComTypes;
+namespace TwainControlXTrial {
+	internal sealed partial class ITwainEvents_EventProvider : ITwainEvents_Event, IDisposable {
+		private void Init() {
+			ComTypes.IConnectionPoint tmp = null;
+			// FindConnectionPoint takes the id by ref, so it is held in a local. Guid(byte[])
+			// requires exactly 16 bytes.
+			Guid tmp_guid = new Guid(new byte[] { 0x17, 0x89, 0x6a, 0xc4, 7, 0x81, 0xd8, 0x11, 0x86, 0x71, 0, 0xc1, 0x26, 0x11, 0x73, 0xf0 });
+			m_ConnectionPointContainer.FindConnectionPoint(ref tmp_guid, out tmp);
+			m_ConnectionPoint = (ComTypes.IConnectionPoint)tmp;
+			// The list is created together with the connection point, and both are set back to
+			// null together when the last sink is removed.
+			m_aEventSinkHelpers = new ArrayList();
+		}
+		public void add_OnAcquire(ITwainEvents_OnAcquireEventHandler handler) {
+			// Every add and remove locks this same object, so the connection point and the list
+			// change together.
+			Monitor.Enter(this);
+			try {
+				if (m_ConnectionPoint == null) Init();
+				// Each subscription gets its own sink and cookie. Adding the same handler twice
+				// gives two entries, and each remove takes out only one of them.
+				ITwainEvents_SinkHelper tmp_EventSinkHelper = new ITwainEvents_SinkHelper();
+				int tmp = 0;
+				// The sink is added to the list only after Advise returns. If Advise throws,
+				// nothing is recorded.
+				m_ConnectionPoint.Advise(tmp_EventSinkHelper, out tmp);
+				tmp_EventSinkHelper.m_dwCookie = tmp;
+				tmp_EventSinkHelper.m_OnAcquireDelegate = handler;
+				m_aEventSinkHelpers.Add(tmp_EventSinkHelper);
+			}
+			finally {
+				Monitor.Exit(this);
+			}
+		}
+		public void remove_OnAcquire(ITwainEvents_OnAcquireEventHandler handler) {
+			Monitor.Enter(this);
+			try {
+				if (m_aEventSinkHelpers != null) {
+					// The count is read before RemoveAt. A value of 1 here means the list is now
+					// empty.
+					int tmp = (int)m_aEventSinkHelpers.Count;
+					for (int i = 0; i < tmp; i++) {
+						ITwainEvents_SinkHelper tmp_EventSinkHelper = (ITwainEvents_SinkHelper)m_aEventSinkHelpers[i];
+						if (tmp_EventSinkHelper.m_OnAcquireDelegate != null && (tmp_EventSinkHelper.m_OnAcquireDelegate.Equals(handler) == true)){
+							m_aEventSinkHelpers.RemoveAt(i);
+							m_ConnectionPoint.Unadvise(tmp_EventSinkHelper.m_dwCookie);
+							// Releasing the last sink drops the connection point, so the next add
+							// runs Init again.
+							if (tmp <= 1) {
+								Marshal.ReleaseComObject(m_ConnectionPoint);
+								m_ConnectionPoint = null;
+								m_aEventSinkHelpers = null;
+							}
+							// Stop after the first match, because RemoveAt shifts later items and
+							// the count read above no longer holds.
+							break;
+						}
+					}
+				}
+			}
+			finally {
+				Monitor.Exit(this);
+			}
+		}
+		public void add_OnCancel(ITwainEvents_OnCancelEventHandler handler) {
+			Monitor.Enter(this);
+			try {
+				if (m_ConnectionPoint == null) Init();
+				ITwainEvents_SinkHelper tmp_EventSinkHelper = new ITwainEvents_SinkHelper();
+				int tmp = 0;
+				m_ConnectionPoint.Advise(tmp_EventSinkHelper, out tmp);
+				tmp_EventSinkHelper.m_dwCookie = tmp;
+				tmp_EventSinkHelper.m_OnCancelDelegate = handler;
+				m_aEventSinkHelpers.Add(tmp_EventSinkHelper);
+			}
+			finally {
+				Monitor.Exit(this);
+			}
+		}
+		public void remove_OnCancel(ITwainEvents_OnCancelEventHandler handler) {
+			Monitor.Enter(this);
+			try {
+				if (m_aEventSinkHelpers != null) {
+					int tmp = (int)m_aEventSinkHelpers.Count;
+					for (int i = 0; i < tmp; i++) {
+						ITwainEvents_SinkHelper tmp_EventSinkHelper = (ITwainEvents_SinkHelper)m_aEventSinkHelpers[i];
+						if (tmp_EventSinkHelper.m_OnCancelDelegate != null && (tmp_EventSinkHelper.m_OnCancelDelegate.Equals(handler) == true)){
+							m_aEventSinkHelpers.RemoveAt(i);
+							m_ConnectionPoint.Unadvise(tmp_EventSinkHelper.m_dwCookie);
+							if (tmp <= 1) {
+								Marshal.ReleaseComObject(m_ConnectionPoint);
+								m_ConnectionPoint = null;
+								m_aEventSinkHelpers = null;
+							}
+							break;
+						}
+					}
+				}
+			}
+			finally {
+				Monitor.Exit(this);
+			}
+		}
+		public void add_OnFinish(ITwainEvents_OnFinishEventHandler handler) {
+			Monitor.Enter(this);
+			try {
+				if (m_ConnectionPoint == null) Init();
+				ITwainEvents_SinkHelper tmp_EventSinkHelper = new ITwainEvents_SinkHelper();
+				int tmp = 0;
+				m_ConnectionPoint.Advise(tmp_EventSinkHelper, out tmp);
+				tmp_EventSinkHelper.m_dwCookie = tmp;
+				tmp_EventSinkHelper.m_OnFinishDelegate = handler;
+				m_aEventSinkHelpers.Add(tmp_EventSinkHelper);
+			}
+			finally {
+				Monitor.Exit(this);
+			}
+		}
+		public void remove_OnFinish(ITwainEvents_OnFinishEventHandler handler) {
+			Monitor.Enter(this);
+			try {
+				if (m_aEventSinkHelpers != null) {
+					int tmp = (int)m_aEventSinkHelpers.Count;
+					for (int i = 0; i < tmp; i++) {
+						ITwainEvents_SinkHelper tmp_EventSinkHelper = (ITwainEvents_SinkHelper)m_aEventSinkHelpers[i];
+						if (tmp_EventSinkHelper.m_OnFinishDelegate != null && (tmp_EventSinkHelper.m_OnFinishDelegate.Equals(handler) == true)){
+							m_aEventSinkHelpers.RemoveAt(i);
+							m_ConnectionPoint.Unadvise(tmp_EventSinkHelper.m_dwCookie);
+							if (tmp <= 1) {
+								Marshal.ReleaseComObject(m_ConnectionPoint);
+								m_ConnectionPoint = null;
+								m_aEventSinkHelpers = null;
+							}
+							break;
+						}
+					}
+				}
+			}
+			finally {
+				Monitor.Exit(this);
+			}
+		}
+		private ComTypes.IConnectionPointContainer m_ConnectionPointContainer;
+		private ArrayList m_aEventSinkHelpers;
+		private ComTypes.IConnectionPoint m_ConnectionPoint;
+		public ITwainEvents_EventProvider(object container) {
+			 // The cast throws if the container does not implement IConnectionPointContainer.
+			 m_ConnectionPointContainer = (ComTypes.IConnectionPointContainer)container;
+		}
+		public void Dispose() { Finalize(); GC.SuppressFinalize(this); }
+	}
+}

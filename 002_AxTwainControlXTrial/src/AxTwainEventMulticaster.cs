@@ -1,0 +1,43 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace AxTwainControlXTrial
+{
+	// Events
+	[
+		ClassInterface(ClassInterfaceType.None)
+	]
+	public class AxTwainEventMulticaster:  TwainControlXTrial.ITwainEvents
+	{
+		/// <summary>
+		/// Each notification is forwarded to this control, which is passed as the event sender, so
+		/// handlers see the wrapper control rather than the COM object.
+		/// </summary>
+		private	AxTwain	parent;
+
+		public	AxTwainEventMulticaster(AxTwain parent)
+		{
+			this.parent	= parent;
+		}
+
+		public	virtual	void	OnAcquire()
+		{
+			// A new EventArgs is created per notification, because the COM event carries no data
+			// to pass on.
+			System.EventArgs	e	= new System.EventArgs();
+			parent.RaiseOnOnAcquire(parent, e);
+		}
+
+		public	virtual	void	OnCancel()
+		{
+			System.EventArgs	e	= new System.EventArgs();
+			parent.RaiseOnOnCancel(parent, e);
+		}
+
+		public	virtual	void	OnFinish()
+		{
+			System.EventArgs	e	= new System.EventArgs();
+			parent.RaiseOnOnFinish(parent, e);
+		}
+	}
+}
