@@ -302,4 +302,47 @@ namespace nsoftware.Sys.Internal.Private
 		RASCM_Domain = 0x00000004
 	}
 	#endregion RASCREDMASK Enum
+
+	#region RASNOTIFICATION Enum
+	/// <summary>
+	/// Bits for RasConnectionNotification's dwFlags, combined with OR.
+	/// </summary>
+	[EditorBrowsableAttribute(EditorBrowsableState.Never)]
+	public enum RASNOTIFICATION
+	{
+		RASCN_Connection = 0x00000001,
+		RASCN_Disconnection = 0x00000002,
+		RASCN_BandwidthAdded = 0x00000004,
+		RASCN_BandwidthRemoved = 0x00000008
+	}
+	#endregion RASNOTIFICATION Enum
+
+	#region RasStats Structure
+
+	/// <summary>
+	/// Passed by ref to RasGetConnectionStatistics. dwSize should hold the struct's marshaled size
+	/// before the call.
+	/// </summary>
+	[EditorBrowsableAttribute(EditorBrowsableState.Never)]
+	[StructLayout(LayoutKind.Sequential)]
+	public struct RasStats
+	{
+		public int dwSize;
+		public int dwBytesXmited;
+		public int dwBytesRcved;
+		public int dwFramesXmited;
+		public int dwFramesRcved;
+		public int dwCrcErr;
+		public int dwTimeoutErr;
+		public int dwAlignmentErr;
+		public int dwHardwareOverrunErr;
+		public int dwFramingErr;
+		public int dwBufferOverrunErr;
+		public int dwCompressionRatioIn;
+		public int dwCompressionRatioOut;
+		public int dwBps;
+		public int dwConnectDuration;
+	}
+
+	#endregion RasStats Structure
 }

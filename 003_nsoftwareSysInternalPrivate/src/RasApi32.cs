@@ -623,6 +623,16 @@ namespace nsoftware.Sys.Internal.Private
 	[EditorBrowsableAttribute(EditorBrowsableState.Never)]
 	public class CSystemException : Exception
 	{
+		/// <summary>
+		/// The buffer is too small; the call has stored the size it needs.
+		/// </summary>
+		public const int ERROR_INSUFFICIENT_BUFFER = 122;
+
+		/// <summary>
+		/// The buffer is too small for the data; the call has stored the size it needs.
+		/// </summary>
+		public const int ERROR_BUFFER_OVERFLOW = 111;
+
 		private int errorCode = 0;
 
 		/// <summary>

@@ -26,4 +26,17 @@ namespace nsoftware.Sys.Internal.Private {
 		#endregion
 
 	} // CICMPDll
+
+	/// <summary>
+	/// IP header options for IcmpSendEcho; OptionsData points to OptionsSize bytes of options.
+	/// </summary>
+	[EditorBrowsable(EditorBrowsableState.Never)]
+	[StructLayout(LayoutKind.Sequential)]
+	public struct ip_option_information {
+		public byte Ttl;
+		public byte Tos;
+		public byte Flags;
+		public byte OptionsSize;
+		public IntPtr OptionsData;
+	} // ip_option_information
 } // nsoftware.Sys.Internal.Private
