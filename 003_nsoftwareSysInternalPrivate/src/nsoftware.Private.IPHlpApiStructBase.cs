@@ -373,12 +373,14 @@ namespace nsoftware.Sys.Internal.Private {
 				m = info.Adapter[i];
 				if (m.Index == deviceIndex) {
 					if (release)
-						ret = IpReleaseAddress(info.Adapter[i]);
+						ret = IpReleaseAddress(m);
 					else
-						ret = IpRenewAddress(info.Adapter[i]);
+						ret = IpRenewAddress(m);
+					m.ptr = IntPtr.Zero;
 					if (ret != 0) throw new CSystemException(ret);
 					break;
 				}
+				m.ptr = IntPtr.Zero;
 			}
 		}
 		public static String GetMacAddress(String ipAddress) {
