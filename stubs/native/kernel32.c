@@ -25,7 +25,6 @@ static uintptr_t next_hint = LOW_START;
 struct block { uintptr_t addr; size_t len; struct block *next; };
 static struct block *blocks;
 
-void SetLastError(int code) { last_error = code; }
 int GetLastError(void) { return last_error; }
 
 void *LocalAlloc(int flags, int bytes)
