@@ -100,10 +100,10 @@ namespace nsoftware.Sys.Internal.Private {
 		public static int posNext = 0;
 		public static int posComboIndex = posNext + 4;
 		public static int posAdapterName = posComboIndex + 4;
-		public static int posDescription = posAdapterName + 260 + 4; // Array of 260 bytes.
-		public static int posAddressLength = posDescription + 132 + 4; // Array of 132 bytes.
+		public static int posDescription = posAdapterName + 260; // Array of 260 bytes.
+		public static int posAddressLength = posDescription + 132; // Array of 132 bytes.
 		public static int posAddress = posAddressLength + 4;
-		public static int posIndex = posAddress + 8 + 4; // Array of 8 bytes.
+		public static int posIndex = posAddress + 8; // Array of 8 bytes.
 		public static int posAdapterType = posIndex + 4;
 		public static int posDhcpEnabled = posAdapterType + 4;
 		public static int posCurrentIpAddress = posDhcpEnabled + 4;
@@ -221,7 +221,7 @@ namespace nsoftware.Sys.Internal.Private {
 		public static int posHostName = 0;
 		public static int posDomainName = posHostName + 128 + 4; // Array of 128 bytes.
 		public static int posCurrentDnsServer = posDomainName + 128 + 4; // Array of 128 bytes.
-		public static int posDnsServerList = posCurrentDnsServer + IP_ADDR_STRING.size;
+		public static int posDnsServerList = posCurrentDnsServer + 4;
 		public static int posNodeType = posDnsServerList + IP_ADDR_STRING.size;
 		public static int posScopeId = posNodeType + 4;
 		public static int posEnableRouting = posScopeId + 256 + 4; // Array of 256 bytes.

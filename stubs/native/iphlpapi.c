@@ -2,8 +2,8 @@
  * GetNetworkParams, GetAdaptersInfo, GetPerAdapterInfo, GetInterfaceInfo, SendARP from this
  * machine (gethostname, /etc/resolv.conf, getifaddrs, /proc/net/route, /proc/net/arp).
  * IpReleaseAddress and IpRenewAddress are a plain stand-in: DHCP is a server's work, so they only
- * check that the adapter exists. Records are laid out as the callers read them, with 4-byte
- * pointers (the callers are written for a 32-bit process). */
+ * check that the adapter exists. Records are laid out as Windows lays them out in a 32-bit
+ * process (4-byte pointers), which is what the callers are written for. */
 #define _GNU_SOURCE
 #include <arpa/inet.h>
 #include <ifaddrs.h>
@@ -27,10 +27,10 @@ typedef struct { char String[16]; } IP_ADDRESS_STRING;
 typedef struct { uint32_t Next; IP_ADDRESS_STRING IpAddress, IpMask; uint32_t Context; } IP_ADDR_STRING;
 typedef struct {
     uint32_t Next, ComboIndex;
-    char AdapterName[264];
-    char Description[136];
+    char AdapterName[260];
+    char Description[132];
     uint32_t AddressLength;
-    uint8_t Address[12];
+    uint8_t Address[8];
     uint32_t Index, Type, DhcpEnabled, CurrentIpAddress;
     IP_ADDR_STRING IpAddressList, GatewayList, DhcpServer;
     uint32_t HaveWins;
@@ -40,7 +40,7 @@ typedef struct {
 typedef struct {
     char HostName[132];
     char DomainName[132];
-    uint32_t CurrentDnsServer, CurrentDnsServerRoom[9]; /* the callers give it an IP_ADDR_STRING's room */
+    uint32_t CurrentDnsServer;
     IP_ADDR_STRING DnsServerList;
     uint32_t NodeType;
     char ScopeId[260];
