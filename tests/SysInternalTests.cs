@@ -15,7 +15,9 @@ namespace Tests
         // A record of 10 bytes with its size field at 0, rounded to 12 as a word-bounded record.
         class Record : StructBase
         {
-            public Record() : base(true, true) { }
+            public Record() : this(true) { }
+            public Record(bool ansi) : base(true, ansi) { }
+            public static int CharWidth { get { return CHAR_WIDTH; } set { CHAR_WIDTH = value; } }
             protected override int Size { get { return 10; } }
             protected override int posStructSize { get { return 0; } }
             public void PutString(int offset, string value, int length) { WriteCString(offset, value, length); }
@@ -107,6 +109,21 @@ namespace Tests
                 r.Dispose();
                 Assert.Equal(IntPtr.Zero, r.ptr);
             }
+            // A wide field of 4 bytes holds 2 two-byte chars and its terminator, as on Windows NT.
+            int width = Record.CharWidth;
+            try
+            {
+                Record.CharWidth = 2;
+                using (Record r = new Record(false))
+                {
+                    r.PutString(4, "abcdef", 4);
+                    Assert.Equal("ab", r.GetString(4, 6));
+                }
+            }
+            finally
+            {
+                Record.CharWidth = width;
+            }
         }
 
         [Fact]
@@ -128,6 +145,13 @@ namespace Tests
                 Assert.Equal(RASCONNSTATE.RASCS_Disconnected, status.RasConnState);
                 Assert.Equal(0x2001, Marshal.ReadInt32(status.ptr, RASCONNSTATUS.posRasConnState));
                 Assert.Equal(678, status.dwError);
+            }
+            using (RASDIALPARAMS dial = new RASDIALPARAMS())
+            {
+                dial.szPhoneNumber = "5551234";
+                dial.szEntryName = new string('e', 300);
+                Assert.Equal(new string('e', 256), dial.szEntryName);
+                Assert.Equal("5551234", dial.szPhoneNumber);
             }
         }
 

@@ -100,11 +100,13 @@ namespace nsoftware.Sys.Internal.Private {
 			if (offset+length>Size) length = Size - offset;
 			if (length==0) return;
 
-			length = Math.Min(value.Length, length);
+			// length counts bytes; a wide field holds length / CHAR_WIDTH chars.
+			length = Math.Min(value.Length, this.ansi ? length : length / StructBase.CHAR_WIDTH);
 
 			IntPtr p = new IntPtr((int) this.ptr +offset);
 
-			if (this.ansi) {
+			// One-byte chars are written as ANSI: Marshal.Copy of a char[] writes two bytes a char.
+			if (this.ansi || StructBase.CHAR_WIDTH == 1) {
 				for (Int64 i=0;i<length;i++)
 					Marshal.WriteByte(p, (int) i, (byte) value[(int) i]);
 				Marshal.WriteByte(p, length, (byte) '\0');
@@ -132,7 +134,7 @@ namespace nsoftware.Sys.Internal.Private {
 
 			IntPtr p = new IntPtr((int) this.ptr +offset);
 
-			if (this.ansi) {
+			if (this.ansi || StructBase.CHAR_WIDTH == 1) {
 				Int32 i=0;
 				for(;i<length;i++)
 					if (Marshal.ReadByte(p, i)==0) {
