@@ -109,7 +109,7 @@ namespace Tests
                 r.Dispose();
                 Assert.Equal(IntPtr.Zero, r.ptr);
             }
-            // A wide field of 4 bytes holds 2 two-byte chars and its terminator, as on Windows NT.
+            // A wide field of 4 bytes holds 2 two-byte chars, its terminator follows, as on Windows NT.
             int width = Record.CharWidth;
             try
             {
