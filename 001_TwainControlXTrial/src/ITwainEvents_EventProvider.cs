@@ -22,10 +22,10 @@ namespace TwainControlXTrial {
 			Monitor.Enter(this);
 			try {
 				if (m_ConnectionPoint != null) {
-					int tmp = m_aEventSinkHelpers.Count;
-					for (int i = 0; i < tmp; i++) {
-						ITwainEvents_SinkHelper tmp_EventSinkHelper = (ITwainEvents_SinkHelper)m_aEventSinkHelpers[i];
-						m_ConnectionPoint.Unadvise(tmp_EventSinkHelper.m_dwCookie);
+					int count = m_aEventSinkHelpers.Count;
+					for (int i = 0; i < count; i++) {
+						ITwainEvents_SinkHelper sinkHelper = (ITwainEvents_SinkHelper)m_aEventSinkHelpers[i];
+						m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
 					}
 					Marshal.ReleaseComObject(m_ConnectionPoint);
 					m_ConnectionPoint = null;

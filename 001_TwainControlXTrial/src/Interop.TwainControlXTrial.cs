@@ -6,12 +6,9 @@ using ComTypes = System.Runtime.InteropServices.ComTypes;
 namespace TwainControlXTrial {
 	internal sealed partial class ITwainEvents_EventProvider : ITwainEvents_Event, IDisposable {
 		private void Init() {
-			ComTypes.IConnectionPoint tmp = null;
-			// FindConnectionPoint takes the id by ref, so it is held in a local. Guid(byte[])
-			// requires exactly 16 bytes.
-			Guid tmp_guid = new Guid(new byte[] { 0x17, 0x89, 0x6a, 0xc4, 7, 0x81, 0xd8, 0x11, 0x86, 0x71, 0, 0xc1, 0x26, 0x11, 0x73, 0xf0 });
-			m_ConnectionPointContainer.FindConnectionPoint(ref tmp_guid, out tmp);
-			m_ConnectionPoint = (ComTypes.IConnectionPoint)tmp;
+			// FindConnectionPoint takes the id by ref, so it is held in a local.
+			Guid eventsGuid = typeof(ITwainEvents).GUID;
+			m_ConnectionPointContainer.FindConnectionPoint(ref eventsGuid, out m_ConnectionPoint);
 			// The list is created together with the connection point, and both are set back to
 			// null together when the last sink is removed.
 			m_aEventSinkHelpers = new ArrayList();
@@ -24,14 +21,12 @@ namespace TwainControlXTrial {
 				if (m_ConnectionPoint == null) Init();
 				// Each subscription gets its own sink and cookie. Adding the same handler twice
 				// gives two entries, and each remove takes out only one of them.
-				ITwainEvents_SinkHelper tmp_EventSinkHelper = new ITwainEvents_SinkHelper();
-				int tmp = 0;
+				ITwainEvents_SinkHelper sinkHelper = new ITwainEvents_SinkHelper();
 				// The sink is added to the list only after Advise returns. If Advise throws,
 				// nothing is recorded.
-				m_ConnectionPoint.Advise(tmp_EventSinkHelper, out tmp);
-				tmp_EventSinkHelper.m_dwCookie = tmp;
-				tmp_EventSinkHelper.m_OnAcquireDelegate = handler;
-				m_aEventSinkHelpers.Add(tmp_EventSinkHelper);
+				m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
+				sinkHelper.m_OnAcquireDelegate = handler;
+				m_aEventSinkHelpers.Add(sinkHelper);
 			}
 			finally {
 				Monitor.Exit(this);
@@ -43,15 +38,15 @@ namespace TwainControlXTrial {
 				if (m_aEventSinkHelpers != null) {
 					// The count is read before RemoveAt. A value of 1 here means the list is now
 					// empty.
-					int tmp = (int)m_aEventSinkHelpers.Count;
-					for (int i = 0; i < tmp; i++) {
-						ITwainEvents_SinkHelper tmp_EventSinkHelper = (ITwainEvents_SinkHelper)m_aEventSinkHelpers[i];
-						if (tmp_EventSinkHelper.m_OnAcquireDelegate != null && (tmp_EventSinkHelper.m_OnAcquireDelegate.Equals(handler) == true)){
+					int count = m_aEventSinkHelpers.Count;
+					for (int i = 0; i < count; i++) {
+						ITwainEvents_SinkHelper sinkHelper = (ITwainEvents_SinkHelper)m_aEventSinkHelpers[i];
+						if (sinkHelper.m_OnAcquireDelegate != null && sinkHelper.m_OnAcquireDelegate.Equals(handler)) {
 							m_aEventSinkHelpers.RemoveAt(i);
-							m_ConnectionPoint.Unadvise(tmp_EventSinkHelper.m_dwCookie);
+							m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
 							// Releasing the last sink drops the connection point, so the next add
 							// runs Init again.
-							if (tmp <= 1) {
+							if (count <= 1) {
 								Marshal.ReleaseComObject(m_ConnectionPoint);
 								m_ConnectionPoint = null;
 								m_aEventSinkHelpers = null;
@@ -71,12 +66,10 @@ namespace TwainControlXTrial {
 			Monitor.Enter(this);
 			try {
 				if (m_ConnectionPoint == null) Init();
-				ITwainEvents_SinkHelper tmp_EventSinkHelper = new ITwainEvents_SinkHelper();
-				int tmp = 0;
-				m_ConnectionPoint.Advise(tmp_EventSinkHelper, out tmp);
-				tmp_EventSinkHelper.m_dwCookie = tmp;
-				tmp_EventSinkHelper.m_OnCancelDelegate = handler;
-				m_aEventSinkHelpers.Add(tmp_EventSinkHelper);
+				ITwainEvents_SinkHelper sinkHelper = new ITwainEvents_SinkHelper();
+				m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
+				sinkHelper.m_OnCancelDelegate = handler;
+				m_aEventSinkHelpers.Add(sinkHelper);
 			}
 			finally {
 				Monitor.Exit(this);
@@ -86,13 +79,13 @@ namespace TwainControlXTrial {
 			Monitor.Enter(this);
 			try {
 				if (m_aEventSinkHelpers != null) {
-					int tmp = (int)m_aEventSinkHelpers.Count;
-					for (int i = 0; i < tmp; i++) {
-						ITwainEvents_SinkHelper tmp_EventSinkHelper = (ITwainEvents_SinkHelper)m_aEventSinkHelpers[i];
-						if (tmp_EventSinkHelper.m_OnCancelDelegate != null && (tmp_EventSinkHelper.m_OnCancelDelegate.Equals(handler) == true)){
+					int count = m_aEventSinkHelpers.Count;
+					for (int i = 0; i < count; i++) {
+						ITwainEvents_SinkHelper sinkHelper = (ITwainEvents_SinkHelper)m_aEventSinkHelpers[i];
+						if (sinkHelper.m_OnCancelDelegate != null && sinkHelper.m_OnCancelDelegate.Equals(handler)) {
 							m_aEventSinkHelpers.RemoveAt(i);
-							m_ConnectionPoint.Unadvise(tmp_EventSinkHelper.m_dwCookie);
-							if (tmp <= 1) {
+							m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
+							if (count <= 1) {
 								Marshal.ReleaseComObject(m_ConnectionPoint);
 								m_ConnectionPoint = null;
 								m_aEventSinkHelpers = null;
@@ -110,12 +103,10 @@ namespace TwainControlXTrial {
 			Monitor.Enter(this);
 			try {
 				if (m_ConnectionPoint == null) Init();
-				ITwainEvents_SinkHelper tmp_EventSinkHelper = new ITwainEvents_SinkHelper();
-				int tmp = 0;
-				m_ConnectionPoint.Advise(tmp_EventSinkHelper, out tmp);
-				tmp_EventSinkHelper.m_dwCookie = tmp;
-				tmp_EventSinkHelper.m_OnFinishDelegate = handler;
-				m_aEventSinkHelpers.Add(tmp_EventSinkHelper);
+				ITwainEvents_SinkHelper sinkHelper = new ITwainEvents_SinkHelper();
+				m_ConnectionPoint.Advise(sinkHelper, out sinkHelper.m_dwCookie);
+				sinkHelper.m_OnFinishDelegate = handler;
+				m_aEventSinkHelpers.Add(sinkHelper);
 			}
 			finally {
 				Monitor.Exit(this);
@@ -125,13 +116,13 @@ namespace TwainControlXTrial {
 			Monitor.Enter(this);
 			try {
 				if (m_aEventSinkHelpers != null) {
-					int tmp = (int)m_aEventSinkHelpers.Count;
-					for (int i = 0; i < tmp; i++) {
-						ITwainEvents_SinkHelper tmp_EventSinkHelper = (ITwainEvents_SinkHelper)m_aEventSinkHelpers[i];
-						if (tmp_EventSinkHelper.m_OnFinishDelegate != null && (tmp_EventSinkHelper.m_OnFinishDelegate.Equals(handler) == true)){
+					int count = m_aEventSinkHelpers.Count;
+					for (int i = 0; i < count; i++) {
+						ITwainEvents_SinkHelper sinkHelper = (ITwainEvents_SinkHelper)m_aEventSinkHelpers[i];
+						if (sinkHelper.m_OnFinishDelegate != null && sinkHelper.m_OnFinishDelegate.Equals(handler)) {
 							m_aEventSinkHelpers.RemoveAt(i);
-							m_ConnectionPoint.Unadvise(tmp_EventSinkHelper.m_dwCookie);
-							if (tmp <= 1) {
+							m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
+							if (count <= 1) {
 								Marshal.ReleaseComObject(m_ConnectionPoint);
 								m_ConnectionPoint = null;
 								m_aEventSinkHelpers = null;
