@@ -1467,8 +1467,7 @@ namespace AxTwainControlXTrial
             {
                 throw new InvalidActiveXStateException("get_FileFormatAllowed", ActiveXInvokeKind.MethodInvoke);
             }
-            bool result =  this.ocx.get_FileFormatAllowed(fileType);
-            return result;
+            return this.ocx.get_FileFormatAllowed(fileType);
         }
 
         /// <summary>
@@ -1624,8 +1623,7 @@ namespace AxTwainControlXTrial
             {
                 throw new InvalidActiveXStateException("DrawTextBiDiModeFlagsReadingOnly", ActiveXInvokeKind.MethodInvoke);
             }
-            int result = this.ocx.DrawTextBiDiModeFlagsReadingOnly();
-            return result;
+            return this.ocx.DrawTextBiDiModeFlagsReadingOnly();
         }
 
         public virtual void InitiateAction()
@@ -1643,8 +1641,7 @@ namespace AxTwainControlXTrial
             {
                 throw new InvalidActiveXStateException("IsRightToLeft", ActiveXInvokeKind.MethodInvoke);
             }
-            bool result = this.ocx.IsRightToLeft();
-            return result;
+            return this.ocx.IsRightToLeft();
         }
 
         public virtual bool UseRightToLeftReading()
@@ -1653,8 +1650,7 @@ namespace AxTwainControlXTrial
             {
                 throw new InvalidActiveXStateException("UseRightToLeftReading", ActiveXInvokeKind.MethodInvoke);
             }
-            bool result = this.ocx.UseRightToLeftReading();
-            return result;
+            return this.ocx.UseRightToLeftReading();
         }
 
         public virtual bool UseRightToLeftScrollBar()
@@ -1663,8 +1659,7 @@ namespace AxTwainControlXTrial
             {
                 throw new InvalidActiveXStateException("UseRightToLeftScrollBar", ActiveXInvokeKind.MethodInvoke);
             }
-            bool result = this.ocx.UseRightToLeftScrollBar();
-            return result;
+            return this.ocx.UseRightToLeftScrollBar();
         }
 
         public virtual void SetSubComponent(bool isSubComponent)
@@ -1700,8 +1695,7 @@ namespace AxTwainControlXTrial
             {
                 throw new InvalidActiveXStateException("get_PixelTypeAllowed", ActiveXInvokeKind.MethodInvoke);
             }
-            bool result = this.ocx.get_PixelTypeAllowed(pixType);
-            return result;
+            return this.ocx.get_PixelTypeAllowed(pixType);
         }
 
         /// <summary>
@@ -1714,8 +1708,7 @@ namespace AxTwainControlXTrial
             {
                 throw new InvalidActiveXStateException("get_DeviceName", ActiveXInvokeKind.MethodInvoke);
             }
-            string result = this.ocx.get_DeviceName(index);
-            return result;
+            return this.ocx.get_DeviceName(index);
         }
 
         public virtual bool get_UnitsAllowed(TwainControlXTrial.TxTwainUnits unitType)
@@ -1724,8 +1717,7 @@ namespace AxTwainControlXTrial
             {
                 throw new InvalidActiveXStateException("get_UnitsAllowed", ActiveXInvokeKind.MethodInvoke);
             }
-            bool result = this.ocx.get_UnitsAllowed(unitType);
-            return result;
+            return this.ocx.get_UnitsAllowed(unitType);
         }
 
         public virtual void Copy()
@@ -1747,8 +1739,7 @@ namespace AxTwainControlXTrial
             {
                 throw new InvalidActiveXStateException("SelectDevice", ActiveXInvokeKind.MethodInvoke);
             }
-				bool result = this.ocx.SelectDevice();
-			return result;
+            return this.ocx.SelectDevice();
 		}
 
         /// <summary>

@@ -24,20 +24,17 @@ namespace AxTwainControlXTrial
 		{
 			// A new EventArgs is created per notification, because the COM event carries no data
 			// to pass on.
-			System.EventArgs	e	= new System.EventArgs();
-			parent.RaiseOnOnAcquire(parent, e);
+			parent.RaiseOnOnAcquire(parent, new System.EventArgs());
 		}
 
 		public	virtual	void	OnCancel()
 		{
-			System.EventArgs	e	= new System.EventArgs();
-			parent.RaiseOnOnCancel(parent, e);
+			parent.RaiseOnOnCancel(parent, new System.EventArgs());
 		}
 
 		public	virtual	void	OnFinish()
 		{
-			System.EventArgs	e	= new System.EventArgs();
-			parent.RaiseOnOnFinish(parent, e);
+			parent.RaiseOnOnFinish(parent, new System.EventArgs());
 		}
 	}
 }
