@@ -100,10 +100,10 @@ namespace nsoftware.Sys.Internal.Private {
 		public static int posNext = 0;
 		public static int posComboIndex = posNext + 4;
 		public static int posAdapterName = posComboIndex + 4;
-		public static int posDescription = posAdapterName + 260; // Array of 260 bytes.
-		public static int posAddressLength = posDescription + 132; // Array of 132 bytes.
+		public static int posDescription = posAdapterName + MAX_ADAPTER_NAME_LENGTH + 4;
+		public static int posAddressLength = posDescription + MAX_ADAPTER_DESCRIPTION_LENGTH + 4;
 		public static int posAddress = posAddressLength + 4;
-		public static int posIndex = posAddress + 8; // Array of 8 bytes.
+		public static int posIndex = posAddress + MAX_ADAPTER_ADDRESS_LENGTH;
 		public static int posAdapterType = posIndex + 4;
 		public static int posDhcpEnabled = posAdapterType + 4;
 		public static int posCurrentIpAddress = posDhcpEnabled + 4;
@@ -143,13 +143,13 @@ namespace nsoftware.Sys.Internal.Private {
 			get{return ReadInt32(posComboIndex);}
 		}
 		public String AdapterName {
-			get{return ReadCString(posAdapterName, 260);}
+			get{return ReadCString(posAdapterName, MAX_ADAPTER_NAME_LENGTH + 4);}
 		}
 		public String Description {
-			get{return ReadCString(posDescription,132);}
+			get{return ReadCString(posDescription, MAX_ADAPTER_DESCRIPTION_LENGTH + 4);}
 		}
 		public Int32 AddressLength {
-			get{return Math.Min(8,ReadInt32(posAddressLength));}
+			get{return Math.Min(MAX_ADAPTER_ADDRESS_LENGTH, ReadInt32(posAddressLength));}
 		}
 		public Byte[] Address {
 			get{return ReadBString(posAddress, this.AddressLength);}
@@ -219,12 +219,12 @@ namespace nsoftware.Sys.Internal.Private {
 		// Structure fields.
 		///////////////////////////////////////
 		public static int posHostName = 0;
-		public static int posDomainName = posHostName + 128 + 4; // Array of 128 bytes.
-		public static int posCurrentDnsServer = posDomainName + 128 + 4; // Array of 128 bytes.
+		public static int posDomainName = posHostName + MAX_HOSTNAME_LEN + 4;
+		public static int posCurrentDnsServer = posDomainName + MAX_DOMAIN_NAME_LEN + 4;
 		public static int posDnsServerList = posCurrentDnsServer + 4;
 		public static int posNodeType = posDnsServerList + IP_ADDR_STRING.size;
 		public static int posScopeId = posNodeType + 4;
-		public static int posEnableRouting = posScopeId + 256 + 4; // Array of 256 bytes.
+		public static int posEnableRouting = posScopeId + MAX_SCOPE_ID_LEN + 4;
 		public static int posEnableProxy = posEnableRouting + 4;
 		public static int posEnableDns = posEnableProxy + 4;
 
@@ -243,10 +243,10 @@ namespace nsoftware.Sys.Internal.Private {
 		///////////////////////////////////////
 
 		public String HostName {
-			get{return ReadCString(posHostName, 132);}
+			get{return ReadCString(posHostName, MAX_HOSTNAME_LEN + 4);}
 		}
 		public String DomainName {
-			get{return ReadCString(posDomainName,132);}
+			get{return ReadCString(posDomainName, MAX_DOMAIN_NAME_LEN + 4);}
 		}
 
 		public IP_ADDR_STRING CurrentDnsServer {
@@ -266,7 +266,7 @@ namespace nsoftware.Sys.Internal.Private {
 		}
 
 		public String ScopeId {
-			get{return ReadCString(posScopeId,260);}
+			get{return ReadCString(posScopeId, MAX_SCOPE_ID_LEN + 4);}
 		}
 
 		public bool EnableRouting {get {return ReadInt32(posEnableRouting) != 0;} }
@@ -313,7 +313,7 @@ namespace nsoftware.Sys.Internal.Private {
 				get{
 					if (index > ipInterfaceInfo.NumAdapters) throw new Exception("IP_ADAPTER_INDEX_MAP index out of range.");
 					IntPtr ptr = ipInterfaceInfo.ptr;
-					ptr = (IntPtr) ptr + posAdapter+index*IP_ADAPTER_INDEX_MAP.size;
+					ptr = ptr + posAdapter+index*IP_ADAPTER_INDEX_MAP.size;
 					return new IP_ADAPTER_INDEX_MAP(ptr);
 				}
 			}
@@ -408,95 +408,95 @@ namespace nsoftware.Sys.Internal.Private {
 		}
 
 		public static NetworkParameters GetNetworkParams() {
-			FIXED_INFO init = new FIXED_INFO();
+			FIXED_INFO info = new FIXED_INFO();
 			Int32 size = FIXED_INFO.size;
 			Int32 ret = 0;
-			if ((ret = GetNetworkParams(init, ref size)) != 0) {
+			if ((ret = GetNetworkParams(info, ref size)) != 0) {
 				if (ret != CSystemException.ERROR_BUFFER_OVERFLOW)
 					throw new CSystemException(ret);
-				init.ReAlloc(size);
-				if ((ret = GetNetworkParams(init, ref size)) != 0)
+				info.ReAlloc(size);
+				if ((ret = GetNetworkParams(info, ref size)) != 0)
 					throw new CSystemException(ret);
 			}
 
-			NetworkParameters ret1 = new NetworkParameters();
-			ret1.hostName = init.HostName;
-			ret1.domainName = init.DomainName;
-			ret1.nodeType = init.NodeType;
-			ret1.dnsServer = BuildIPAddressList(init.DnsServerList);
-			ret1.scopeId = init.ScopeId;
-			ret1.routingEnabled = init.EnableRouting;
-			ret1.proxyEnabled = init.EnableProxy;
-			ret1.dnsEnabled = init.EnableDns;
+			NetworkParameters parameters = new NetworkParameters();
+			parameters.hostName = info.HostName;
+			parameters.domainName = info.DomainName;
+			parameters.nodeType = info.NodeType;
+			parameters.dnsServer = BuildIPAddressList(info.DnsServerList);
+			parameters.scopeId = info.ScopeId;
+			parameters.routingEnabled = info.EnableRouting;
+			parameters.proxyEnabled = info.EnableProxy;
+			parameters.dnsEnabled = info.EnableDns;
 
-			return ret1;
+			return parameters;
 		}
 
 		public static IPInterface[] GetAdapterInfo() {
-			IP_ADAPTER_INFO init = new IP_ADAPTER_INFO();
+			IP_ADAPTER_INFO info = new IP_ADAPTER_INFO();
 			Int32 size = IP_ADAPTER_INFO.size;
 			Int32 ret = 0;
-			if ((ret = GetAdaptersInfo(init, ref size)) != 0) {
-				if (ret != 111) return new IPInterface[0];
-				init.ReAlloc(size);
-				if ((ret = GetAdaptersInfo(init, ref size)) != 0) return new IPInterface[0];
+			if ((ret = GetAdaptersInfo(info, ref size)) != 0) {
+				if (ret != CSystemException.ERROR_BUFFER_OVERFLOW) return new IPInterface[0];
+				info.ReAlloc(size);
+				if ((ret = GetAdaptersInfo(info, ref size)) != 0) return new IPInterface[0];
 			}
 
 			Int32 i = 0;
-			IPInterface[] ret1 = new IPInterface[size / IP_ADAPTER_INFO.size];
-			IP_ADAPTER_INFO tmp = init;
-			while (tmp.ptr != IntPtr.Zero && i < ret1.Length) {
-				IPInterface tmpIntf = new IPInterface();
+			IPInterface[] interfaces = new IPInterface[size / IP_ADAPTER_INFO.size];
+			IP_ADAPTER_INFO adapter = info;
+			while (adapter.ptr != IntPtr.Zero && i < interfaces.Length) {
+				IPInterface ipInterface = new IPInterface();
 
-				tmpIntf.adapterName = tmp.AdapterName;
-				tmpIntf.comboIndex = tmp.ComboIndex;
-				tmpIntf.adapterType = tmp.AdapterType;
-				tmpIntf.description = tmp.Description;
-				tmpIntf.physicalAddress =  BuildMACAddress(tmp.Address, tmp.AddressLength);
-				tmpIntf.index = tmp.Index;
-				tmpIntf.dhcpEnabled = tmp.DhcpEnabled;
+				ipInterface.adapterName = adapter.AdapterName;
+				ipInterface.comboIndex = adapter.ComboIndex;
+				ipInterface.adapterType = adapter.AdapterType;
+				ipInterface.description = adapter.Description;
+				ipInterface.physicalAddress =  BuildMACAddress(adapter.Address, adapter.AddressLength);
+				ipInterface.index = adapter.Index;
+				ipInterface.dhcpEnabled = adapter.DhcpEnabled;
 
 				// Get the Ip and subnet masks out.
-				IP_ADDR_STRING addrStr = tmp.IpAddressList;
-				tmpIntf.ipAddress = GetIpAddress(addrStr.IpAddress);
-				tmpIntf.subnetMask = GetIpAddress(addrStr.IpMask);
-				tmpIntf.otherIPAddresses = BuildIPAddressList(addrStr, false);
+				IP_ADDR_STRING addrStr = adapter.IpAddressList;
+				ipInterface.ipAddress = GetIpAddress(addrStr.IpAddress);
+				ipInterface.subnetMask = GetIpAddress(addrStr.IpMask);
+				ipInterface.otherIPAddresses = BuildIPAddressList(addrStr, false);
                 addrStr.ptr = IntPtr.Zero;
 
-                tmpIntf.gateways = BuildIPAddressList(tmp.GatewayList);
-				tmpIntf.dhcpServers = BuildIPAddressList(tmp.DhcpServer);
+                ipInterface.gateways = BuildIPAddressList(adapter.GatewayList);
+				ipInterface.dhcpServers = BuildIPAddressList(adapter.DhcpServer);
 
                 try {
                     IP_PER_ADAPTER_INFO pai = new IP_PER_ADAPTER_INFO();
                     size = pai.dwSize;
                     Int32 err;
-                    if ((err = GetPerAdapterInfo(tmpIntf.index, pai, ref size)) != 0 && err == CSystemException.ERROR_BUFFER_OVERFLOW) {
+                    if ((err = GetPerAdapterInfo(ipInterface.index, pai, ref size)) != 0 && err == CSystemException.ERROR_BUFFER_OVERFLOW) {
                         pai.ReAlloc(size);
-                        err = GetPerAdapterInfo(tmpIntf.index, pai, ref size);
+                        err = GetPerAdapterInfo(ipInterface.index, pai, ref size);
                     }
                     if (err == 0) {
-                        tmpIntf.dnsServer = BuildIPAddressList(pai.DnsServerList);
+                        ipInterface.dnsServer = BuildIPAddressList(pai.DnsServerList);
                     }
                 } catch (Exception) {
                     NetworkParameters netParms = GetNetworkParams();
-                    tmpIntf.dnsServer = netParms.dnsServer + " " + netParms.otherDNSServers;
+                    ipInterface.dnsServer = netParms.dnsServer + " " + netParms.otherDNSServers;
                 }
 
-				tmpIntf.usesWINS = tmp.HaveWins;
-				if (tmp.HaveWins) {
-					tmpIntf.primaryWINSServer = GetIpAddress(tmp.PrimaryWinsServer);
-					tmpIntf.secondaryWINSServer = GetIpAddress(tmp.SecondaryWinsServer);
+				ipInterface.usesWINS = adapter.HaveWins;
+				if (adapter.HaveWins) {
+					ipInterface.primaryWINSServer = GetIpAddress(adapter.PrimaryWinsServer);
+					ipInterface.secondaryWINSServer = GetIpAddress(adapter.SecondaryWinsServer);
 				}
-				tmpIntf.leaseObtained = tmp.LeaseObtained;
-				tmpIntf.leaseExpires = tmp.LeaseExpires;
+				ipInterface.leaseObtained = adapter.LeaseObtained;
+				ipInterface.leaseExpires = adapter.LeaseExpires;
 
-				ret1[i++] = tmpIntf;
-				IP_ADAPTER_INFO tmp1 = tmp;
-				tmp = tmp.Next;
-				tmp1.ptr = IntPtr.Zero;
+				interfaces[i++] = ipInterface;
+				IP_ADAPTER_INFO previous = adapter;
+				adapter = adapter.Next;
+				previous.ptr = IntPtr.Zero;
 			}
-			init.ptr = IntPtr.Zero;
-			return ret1;
+			info.ptr = IntPtr.Zero;
+			return interfaces;
 		}
 
         static String BuildMACAddress(Byte[] mac, Int32 length) {
@@ -515,10 +515,10 @@ namespace nsoftware.Sys.Internal.Private {
 		}
 
 		static String GetIpAddress(IP_ADDRESS_STRING pAddress) {
-			String r1 = pAddress.Str;
+			String address = pAddress.Str;
 			pAddress.ptr = IntPtr.Zero;
 
-			return r1;
+			return address;
 		}
 
 		static String BuildIPAddressList(IntPtr pAddrStr) { return BuildIPAddressList(pAddrStr, true); }
@@ -526,16 +526,16 @@ namespace nsoftware.Sys.Internal.Private {
 			if (pAddrStr == IntPtr.Zero) return "";
 
 			IP_ADDR_STRING addrStr = new IP_ADDR_STRING(pAddrStr);
-			StringBuilder ai = new StringBuilder();
-			if (getFirst) ai.Append(GetIpAddress(addrStr.IpAddress));
+			StringBuilder list = new StringBuilder();
+			if (getFirst) list.Append(GetIpAddress(addrStr.IpAddress));
 			while (addrStr.Next!=IntPtr.Zero &&
-                (IntPtr) addrStr.Next != addrStr.ptr) {
+                addrStr.Next != addrStr.ptr) {
 				addrStr.ptr = addrStr.Next;
-                    ai.Append(" " + GetIpAddress(addrStr.IpAddress));
+                    list.Append(" " + GetIpAddress(addrStr.IpAddress));
 			}
 			addrStr.ptr = IntPtr.Zero;
 
-			return ai.ToString();
+			return list.ToString();
 		}
 	} // CIPHlpAPI
 
