@@ -107,8 +107,8 @@ namespace nsoftware.Sys.Internal.Private {
 
 			// One-byte chars are written as ANSI: Marshal.Copy of a char[] writes two bytes a char.
 			if (this.ansi || StructBase.CHAR_WIDTH == 1) {
-				for (Int64 i=0;i<length;i++)
-					Marshal.WriteByte(p, (int) i, (byte) value[(int) i]);
+				for (Int32 i=0;i<length;i++)
+					Marshal.WriteByte(p, i, (byte) value[i]);
 				Marshal.WriteByte(p, length, (byte) '\0');
 			}
 			else {
