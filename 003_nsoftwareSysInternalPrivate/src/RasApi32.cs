@@ -552,63 +552,63 @@ namespace nsoftware.Sys.Internal.Private
 	{
 		public const string RASDLL = "rasapi32.dll";
 
-		[DllImport("rasapi32.dll", CharSet=CharSet.Auto)]
+		[DllImport(RASDLL, CharSet=CharSet.Auto)]
 		public static extern UInt32 RasDial (IntPtr lpRasDialExtensions, String lpszPhonebook, IntPtr lpRasDialParams, UInt32 dwNotifierType, Delegate lpvNotifier, ref IntPtr lphRasConn);
 
-		[DllImport("rasapi32.dll", CharSet=CharSet.Auto)]
+		[DllImport(RASDLL, CharSet=CharSet.Auto)]
 		public static extern UInt32 RasHangUp (IntPtr hrasconn);
 
-		[DllImport("rasapi32.dll", CharSet=CharSet.Auto)]
+		[DllImport(RASDLL, CharSet=CharSet.Auto)]
 		public static extern UInt32 RasGetErrorString (int uErrorValue, char[] lpszErrorString, [In] int cBufSize);
 
 		/// <summary>
 		/// Size-probe pattern: lpcb carries the buffer size in bytes and may be updated with the
 		/// size needed. The buffer's first element must carry its own size field.
 		/// </summary>
-		[DllImport("rasapi32.dll", CharSet=CharSet.Auto)]
+		[DllImport(RASDLL, CharSet=CharSet.Auto)]
 		public static extern UInt32 RasEnumConnections(IntPtr lprasconn, ref int lpcb, out int lpcConnections);
 
-		[DllImport("rasapi32.dll", CharSet=CharSet.Auto)]
+		[DllImport(RASDLL, CharSet=CharSet.Auto)]
 		public static extern UInt32 RasEnumDevices (IntPtr lpRasDevInfo, ref int lpcb, out int lpcDevices);
 
-		[DllImport("rasapi32.dll", CharSet=CharSet.Auto)]
+		[DllImport(RASDLL, CharSet=CharSet.Auto)]
 		public static extern UInt32 RasGetConnectStatus (IntPtr hrasconn, IntPtr lpRasConnStatus);
 
-		[DllImport("rasapi32.dll", CharSet=CharSet.Auto)]
+		[DllImport(RASDLL, CharSet=CharSet.Auto)]
 		public static extern UInt32 RasConnectionNotification(IntPtr hrasconn, IntPtr hEvent, UInt32 dwFlags);
 
 		/// <summary>
 		/// Same native entry point as the overload above. It takes the flags as an enum, so callers
 		/// can pass RASNOTIFICATION values without casting.
 		/// </summary>
-		[DllImport("rasapi32.dll", CharSet=CharSet.Auto)]
+		[DllImport(RASDLL, CharSet=CharSet.Auto)]
 		public static extern UInt32 RasConnectionNotification(IntPtr hrasconn, IntPtr hEvent, RASNOTIFICATION dwFlags);
 
-		[DllImport("rasapi32.dll", CharSet=CharSet.Auto)]
+		[DllImport(RASDLL, CharSet=CharSet.Auto)]
 		public static extern UInt32 RasGetCredentials(string lpszPhonebook, String lpszEntry, IntPtr lpCredentials);
 
-		[DllImport("rasapi32.dll", CharSet=CharSet.Auto)]
+		[DllImport(RASDLL, CharSet=CharSet.Auto)]
 		public static extern UInt32 RasGetEntryDialParams (string  lpszPhonebook, IntPtr lprasdialparams, ref Boolean lpfPassword);
 
-		[DllImport("rasapi32.dll", CharSet=CharSet.Auto)]
+		[DllImport(RASDLL, CharSet=CharSet.Auto)]
 		public static extern UInt32 RasSetEntryDialParams (String lpszPhoneBook, IntPtr lpRasDialParams, Boolean fRemovePassword);
 
-		[DllImport("rasapi32.dll", CharSet=CharSet.Auto)]
+		[DllImport(RASDLL, CharSet=CharSet.Auto)]
 		public static extern UInt32 RasGetConnectionStatistics (IntPtr hRasConn, ref RasStats lpStatistics );
 
-		[DllImport("rasapi32.dll", CharSet=CharSet.Auto)]
+		[DllImport(RASDLL, CharSet=CharSet.Auto)]
 		public static extern UInt32 RasEnumEntries (String reserved, String lpszPhonebook, IntPtr lprasentryname, ref int lpcb, out int lpcEntries);
 
-		[DllImport("rasapi32.dll", CharSet=CharSet.Auto)]
+		[DllImport(RASDLL, CharSet=CharSet.Auto)]
 		public static extern UInt32 RasGetEntryProperties (string lpszPhonebook, string lpszEntry, IntPtr lpRasEntry, ref int lpdwEntryInfoSize, int lpbDeviceInfo, int lpdwDeviceInfoSize) ;
 
-		[DllImport("rasapi32.dll", CharSet=CharSet.Auto)]
+		[DllImport(RASDLL, CharSet=CharSet.Auto)]
 		public static extern UInt32 RasSetEntryProperties (String lpszPhonebook, String lpszEntry, IntPtr lpRasEntry, int dwEntryInfoSize, int lpbDeviceInfo, int dwDeviceInfoSize);
 
-		[DllImport("rasapi32.dll", CharSet=CharSet.Auto)]
+		[DllImport(RASDLL, CharSet=CharSet.Auto)]
 		public static extern UInt32 RasValidateEntryName (String lpszPhonebook, string lpszEntry);
 
-		[DllImport("rasapi32.dll", CharSet=CharSet.Auto)]
+		[DllImport(RASDLL, CharSet=CharSet.Auto)]
 		public static extern UInt32 RasDeleteEntry (String lpszPhonebook, string lpszEntry);
 
 		[DllImport("rasdlg.dll",CharSet=CharSet.Auto)]
@@ -736,13 +736,13 @@ namespace nsoftware.Sys.Internal.Private
 		/// <returns></returns>
 		public static long MyGetTickCount()
 		{
-			long i = 0;
-			long j = 0;
+			long count = 0;
+			long frequency = 0;
 			// Converts counter ticks to milliseconds by dividing by ticks-per-millisecond. For
 			// example, a frequency of 3,000,000 and a count of 6,000,000,000 give 6,000,000,000 /
 			// 3,000 = 2,000,000 ms.
-			if(QueryPerformanceFrequency(ref j) && QueryPerformanceCounter(ref i))
-				return i / (j / 1000);
+			if(QueryPerformanceFrequency(ref frequency) && QueryPerformanceCounter(ref count))
+				return count / (frequency / 1000);
 			else
 				return DateTime.Now.Ticks / 10000;
 		}
@@ -765,7 +765,7 @@ namespace nsoftware.Sys.Internal.Private
 		{
 			int flags = FORMAT_MESSAGE_ALLOCATE_BUFFER|FORMAT_MESSAGE_FROM_SYSTEM|FORMAT_MESSAGE_IGNORE_INSERTS;
 			string buf = "";
-			int count = FormatMessage(flags, IntPtr.Zero, messageId, 0, ref buf, 0, IntPtr.Zero);
+			FormatMessage(flags, IntPtr.Zero, messageId, 0, ref buf, 0, IntPtr.Zero);
 			// Appends the code in lowercase hex. For example, code 31 yields "<text> (1f).".
 			return string.Format("{0} ({1:x}).", buf, messageId);
 		}
