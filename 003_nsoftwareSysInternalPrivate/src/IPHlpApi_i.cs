@@ -59,7 +59,7 @@ namespace nsoftware.Sys.Internal.Private
 	}
 	#endregion AdapterTypes Enum
 
-	#region EncryptEntyTypes Enum
+	#region EncryptionTypes Enum
 	/// <summary>
 	/// Implicit values run from 0 to 3 in declaration order, so reordering the members changes the
 	/// numbers.
@@ -73,7 +73,7 @@ namespace nsoftware.Sys.Internal.Private
 		ET_Optional
 	}
 
-	#endregion EncryptEntyTypes Enum
+	#endregion EncryptionTypes Enum
 
 	#region EntryFramingProtocols Enum
 	/// <summary>

@@ -25,7 +25,7 @@ namespace nsoftware.Sys.Internal.Private {
 											  int replySize, int timeout);
 		#endregion
 
-	} // CICMPDll
+	} // CICMPDLL
 
 	/// <summary>
 	/// IP header options for IcmpSendEcho; OptionsData points to OptionsSize bytes of options.
